@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class ButtonFadePanel : MonoBehaviour
+{
+	public GameObject target;
+	public float delay;
+	public bool fadeIn = true;
+	public float duration = 0.7f;
+
+	private void FadeUpdate(float fade)
+	{
+		target.GetComponent<UIPanel>().alpha = (fadeIn ? fade : 1 - fade);
+	}
+
+	private void FadeComplete()
+	{
+		NGUITools.SetActive(gameObject, false);
+	}
+
+	private void OnClick()
+	{
+		if (target == null)
+			return;
+
+		// Unscaled time, so the fade runs while paused; completion hides this button, not target.
+		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.0, "to", (float)1.0, "time", duration, "delay", delay, "onupdate", "FadeUpdate", "onupdatetarget", gameObject, 
+			"ignoretimescale", true, "oncomplete", "FadeComplete", "oncompletetarget", gameObject));
+
+		// Shows the panel at its starting alpha at once, before any delay.
+		NGUITools.SetActive(target, true);
+
+		target.GetComponent<UIPanel>().alpha = (fadeIn ? 0 : 1);
+	}
+}
