@@ -24,6 +24,7 @@ public class FunFact : MonoBehaviour {
 		FalseTeeth,
 		RubberChicken,
 		Wee,
+		Stretched,
 		PropType_Max
 	}
 
