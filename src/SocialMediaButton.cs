@@ -31,11 +31,13 @@ public class SocialMediaButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Empty, so choosing SendMessage posts nothing.
+	/// Each opens the platform's web share page with the message.
 	/// </summary>
 	void PostToFacebook (string message) {
+		Application.OpenURL ("https://www.facebook.com/sharer/sharer.php?u=" + System.Uri.EscapeDataString (url) + "&quote=" + System.Uri.EscapeDataString (message));
 	}
 	
 	void PostToTwitter (string message) {
+		Application.OpenURL ("https://twitter.com/intent/tweet?text=" + System.Uri.EscapeDataString (message));
 	}
 }
