@@ -54,4 +54,57 @@ public class RuleTests : Session
 		Score.AddPoints(-1);
 		Assert.False(Score.IsScoreClose(5) || Score.IsHighScore());
 	}
+
+	[Theory]
+	[InlineData(5, 5, GameOverTitle.Type.HighScore)]
+	[InlineData(10, 5, GameOverTitle.Type.SoClose)]
+	[InlineData(20, 5, GameOverTitle.Type.GameOver)]
+	public void ExactlyOneResultsTitleShows(int best, int points, GameOverTitle.Type shown)
+	{
+		Play(best, points);
+		foreach (GameOverTitle.Type type in new[] { GameOverTitle.Type.HighScore, GameOverTitle.Type.SoClose, GameOverTitle.Type.GameOver })
+		{
+			GameOverTitle title = new GameObject(type.ToString()).AddComponent<GameOverTitle>();
+			title.type = type;
+			title.gameObject.SendMessage("OnGameOver");
+			Assert.Equal(type == shown ? 1 : 0, title.GetComponent<UITexture>().alpha);
+		}
+	}
+
+	[Fact]
+	public void CollisionsScoreOrBlockByPlaceAndType()
+	{
+		StartGame();
+		Prop prop = new GameObject("Prop").AddComponent<Prop>();
+		prop.type = Prop.Type.Poo;
+		Assert.Contains("sound win", Output(() => Game.RegisterCollision(true, prop)));
+		Game.RegisterCollision(false, prop);
+		prop.type = Prop.Type.NotPoo;
+		Assert.Equal("", Output(() => Game.RegisterCollision(false, prop)));
+		Assert.Equal(2, Score.Points);
+		Assert.Contains("sound fail", Output(() => Game.RegisterCollision(true, prop)));
+		Assert.Equal(2, Score.Points);
+		Assert.Equal(0.2f, Game.PercentBlocked);
+	}
+
+	[Fact]
+	public void ThePipeDripsThenShowsPressureThenShakesAsBlockagesGrow()
+	{
+		Run((string)null);
+		Pipe pipe = Find("Pipe").GetComponent<Pipe>();
+		Vector3 rest = pipe.transform.localPosition;
+		pipe.SetBlockage(2);
+		Run("wait 0.1");
+		Assert.NotNull(Find("Drip"));
+		Assert.NotNull(Find("Pressure1"));
+		Assert.Null(Find("Pressure2"));
+		Assert.Equal(rest, pipe.transform.localPosition);
+		pipe.SetBlockage(3);
+		Run("wait 0.1");
+		Assert.NotNull(Find("Pressure2"));
+		Assert.Null(Find("Pressure3"));
+		Assert.NotEqual(rest, pipe.transform.localPosition);
+		pipe.SetBlockage(0);
+		Assert.Null(Find("Drip"));
+	}
 }

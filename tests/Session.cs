@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -18,19 +19,14 @@ public abstract class Session
 		UnityEngine.Random.seed = 3;
 	}
 
-	/// <summary>
-	/// Runs player commands and returns what they printed; a null command boots the player.
-	/// </summary>
-	protected string Run(params string[] commands)
+	protected static string Output(Action action)
 	{
 		TextWriter console = Console.Out;
 		var output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			foreach (string command in commands)
-				if (command == null) Player.Boot();
-				else Player.Command(command);
+			action();
 		}
 		finally
 		{
@@ -38,4 +34,24 @@ public abstract class Session
 		}
 		return output.ToString();
 	}
+
+	/// <summary>
+	/// Runs player commands and returns what they printed; a null command boots the player.
+	/// </summary>
+	protected string Run(params string[] commands)
+	{
+		return Output(() =>
+		{
+			foreach (string command in commands)
+				if (command == null) Player.Boot();
+				else Player.Command(command);
+		});
+	}
+
+	protected static GameObject Find(string name) { return Host.Active().FirstOrDefault(go => go.name == name); }
+
+	/// <summary>
+	/// Boots the player and starts a game the way a first-time user does, through the how-to.
+	/// </summary>
+	protected string StartGame() { return Run(null, "click Play", "click ExitToGame"); }
 }
