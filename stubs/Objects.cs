@@ -148,7 +148,6 @@ namespace UnityEngine
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public bool CompareTag(string tag) { return gameObject.CompareTag(tag); }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 
