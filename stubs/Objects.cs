@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -62,6 +61,7 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public string tag = "Untagged";
 		public int layer;
+		// Not Unity API: a template kept out of the scene, as a prefab asset is; the player sets it.
 		public bool isPrefab;
 		internal bool active = true;
 
