@@ -287,27 +287,31 @@ public static class Scene
 		Conditional(closeOptions, "", null, null, menu, "HideOptions");
 		Fade(closeOptions, options, false);
 
+		// The browser's backdrop leaves it for the menu and holds the rest, so leaving hides the
+		// pages without fading the panel, which the first Play opens as it is. Its arrow is the
+		// exit-to-menu button that the browser shows or hides.
 		FactController factController = facts.AddComponent<FactController>();
-		factController.factTitle = Label("FactTitle", facts);
-		factController.factText = Label("FactText", facts);
-		factController.pageNumber = Label("Page", facts);
-		factController.nextButton = Button("Next", facts);
+		GameObject pages = Button("ExitToMenu", facts);
+		Fade(pages, menu, true);
+		Send(pages, "OnExitTutorial");
+		factController.exitToMenuButton = Button("MenuArrow", pages);
+		factController.factTitle = Label("FactTitle", pages);
+		factController.factText = Label("FactText", pages);
+		factController.pageNumber = Label("Page", pages);
+		factController.nextButton = Button("Next", pages);
 		Send(factController.nextButton, "NextFact");
-		factController.prevButton = Button("Prev", facts);
+		factController.prevButton = Button("Prev", pages);
 		Send(factController.prevButton, "PreviousFact");
-		factController.factGood = new[] { Button("Good", facts) };
-		factController.factBad = new[] { Button("Bad", facts) };
+		factController.factGood = new[] { Button("Good", pages) };
+		factController.factBad = new[] { Button("Bad", pages) };
 		factController.mainTitle = title;
 		factController.factPropPosition = new Vector3(0, 0.6f, -1);
 		factController.gameplayProps = new[] { MakeProp(FunFact.PropType.Toilet, true), good[0], good[2], good[1], MakeProp(FunFact.PropType.EcoCleaner, true) }
 			.Concat(bad).ToList();
-		factController.exitToGameButton = Button("ExitToGame", facts);
+		factController.exitToGameButton = Button("ExitToGame", pages);
 		Send(factController.exitToGameButton, "OnExitTutorial");
 		Conditional(factController.exitToGameButton, "HowToSeen", hud, "OnGameStart", null, null);
 		Fade(factController.exitToGameButton, facts, false);
-		factController.exitToMenuButton = Button("ExitToMenu", facts);
-		Conditional(factController.exitToMenuButton, "", null, null, menu, "OnExitTutorial");
-		Fade(factController.exitToMenuButton, facts, false);
 
 		foreach (GameOverTitle.Type type in new[] { GameOverTitle.Type.HighScore, GameOverTitle.Type.SoClose, GameOverTitle.Type.GameOver })
 			Make(type + "Title", results).AddComponent<GameOverTitle>().type = type;

@@ -26,7 +26,7 @@ public class JobTests : Session
 	[Fact]
 	public void FirstPlayOpensTheHowToAndLeavingItStartsTheGame()
 	{
-		string howTo = Run(null, "click Play", "show");
+		string howTo = Run(null, "click Learn", "wait 1", "click ExitToMenu", "wait 1", "click Play", "show");
 		Assert.Contains("label Page: 1 of 16", howTo);
 		Assert.Contains("widget ExitToGame", howTo);
 		Assert.Contains("HowToSeen=1", File.ReadAllText(prefs));
