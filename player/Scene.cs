@@ -257,9 +257,7 @@ public static class Scene
 		GameObject learn = Button("Learn", menu);
 		Fade(learn, facts, true);
 		Send(learn, "LearnThingsPressed");
-		GameObject showOptions = Button("OptionsButton", menu);
-		Fade(showOptions, options, true);
-		Send(showOptions, "ShowOptions");
+		Conditional(Button("OptionsButton", menu), "", null, null, options, "ShowOptions");
 		Share("LearnMore", SocialMediaButton.Platform.Twitter, SocialMediaButton.Type.OpenURL, menu);
 		Best("MenuBest", menu);
 
@@ -281,11 +279,12 @@ public static class Scene
 		Fade(pauseMenu, pause, false);
 		Send(pauseMenu, "OnGameExit");
 
-		Toggle("SoundToggle", "SoundEnabled", options);
-		Toggle("MusicToggle", "MusicEnabled", options);
+		// The options' backdrop closes them and holds the toggles, so closing hides them all.
 		GameObject closeOptions = Button("CloseOptions", options);
-		Conditional(closeOptions, "", null, null, menu, "HideOptions");
-		Fade(closeOptions, options, false);
+		Fade(closeOptions, menu, true);
+		Send(closeOptions, "HideOptions");
+		Toggle("SoundToggle", "SoundEnabled", closeOptions);
+		Toggle("MusicToggle", "MusicEnabled", closeOptions);
 
 		// The browser's backdrop leaves it for the menu and holds the rest, so leaving hides the
 		// pages without fading the panel, which the first Play opens as it is. Its arrow is the

@@ -166,13 +166,13 @@ public class JobTests : Session
 	[Fact]
 	public void OptionsTogglesSilenceSoundAndMusic()
 	{
-		string options = Run(null, "click OptionsButton", "click SoundToggle", "click MusicToggle", "show", "click CloseOptions", "wait 1", "show");
+		string options = Run(null, "click OptionsButton", "click SoundToggle", "click MusicToggle", "show", "click CloseOptions", "wait 1");
 		Assert.Contains("SoundEnabled=0", File.ReadAllText(prefs));
 		Assert.Contains("MusicEnabled=0", File.ReadAllText(prefs));
 		Assert.Contains("widget SoundToggleOff", options);
 		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal(0, Find("Music").GetComponent<AudioSource>().volume);
-		Assert.Contains("panel Options alpha 0.00", options);
+		Assert.DoesNotContain("widget CloseOptions", Run("show"));
 		Assert.DoesNotContain("sound", Run("click Play", "click ExitToGame", "wait 3"));
 	}
 
