@@ -25,6 +25,8 @@ public static class Player
 
 	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
+	static string Fraction(float value) { return value.ToString("0.00", CultureInfo.InvariantCulture); }
+
 	public static void Command(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -47,11 +49,12 @@ public static class Player
 				Host.Frame();
 				break;
 			case "swipe 5":
+				var from = new Vector3(Number(words[1]), Number(words[2]), 0);
+				Vector3 across = new Vector3(Number(words[3]), Number(words[4]), 0) - from;
 				Input.mouseDown = true;
 				for (int i = 0; i <= 5; i++)
 				{
-					Input.mousePosition = new Vector3(Number(words[1]) + (Number(words[3]) - Number(words[1])) * i / 5,
-						Number(words[2]) + (Number(words[4]) - Number(words[2])) * i / 5, 0);
+					Input.mousePosition = from + across * i / 5;
 					Host.Frame();
 				}
 				Input.mouseDown = false;
@@ -90,12 +93,12 @@ public static class Player
 			UIWidget widget = OnScreen(go.transform) ? go.GetComponent<UIWidget>() : null;
 			AudioSource audio = go.GetComponent<AudioSource>();
 			if (go.GetComponent<UIPanel>() != null)
-				Console.WriteLine("panel " + go.name + " alpha " + go.GetComponent<UIPanel>().alpha.ToString("0.00", CultureInfo.InvariantCulture)
+				Console.WriteLine("panel " + go.name + " alpha " + Fraction(go.GetComponent<UIPanel>().alpha)
 					+ (InView(go.transform) ? "" : " out of view"));
 			if (widget is UILabel)
 				Console.WriteLine("label " + go.name + ": " + ((UILabel)widget).text);
 			else if (widget is UITexture)
-				Console.WriteLine("texture " + go.name + " alpha " + widget.alpha.ToString("0.00", CultureInfo.InvariantCulture));
+				Console.WriteLine("texture " + go.name + " alpha " + Fraction(widget.alpha));
 			else if (widget != null)
 				Console.WriteLine("widget " + go.name);
 			if (go.GetComponent<Prop>() != null)
@@ -104,7 +107,7 @@ public static class Player
 				Console.WriteLine("prop " + go.name + " at " + (int)screen.x + " " + (int)screen.y);
 			}
 			if (audio != null && audio.isPlaying)
-				Console.WriteLine("playing " + go.name + " volume " + audio.volume.ToString("0.00", CultureInfo.InvariantCulture));
+				Console.WriteLine("playing " + go.name + " volume " + Fraction(audio.volume));
 		}
 	}
 }
