@@ -9,6 +9,11 @@ public class JobTests : Session
 
 	static Vector3 OnScreen(Component c) { return Camera.main.WorldToScreenPoint(c.transform.position); }
 
+	/// <summary>
+	/// A swipe 300 pixels wide, level at y, centred on at's x.
+	/// </summary>
+	static string Swipe(Vector3 at, float y) { return "swipe " + (int)(at.x - 150) + " " + (int)y + " " + (int)(at.x + 150) + " " + (int)y; }
+
 	[Fact]
 	public void BootShowsOnlyTheMainMenuWithTheSceneSetUp()
 	{
@@ -63,7 +68,7 @@ public class JobTests : Session
 		Run("wait 1.6");
 		prop = AProp();
 		Vector3 at = OnScreen(prop);
-		return Run("swipe " + (int)(at.x - 150) + " " + (int)(at.y - 30) + " " + (int)(at.x + 150) + " " + (int)(at.y - 30));
+		return Run(Swipe(at, at.y - 30));
 	}
 
 	[Theory]
@@ -115,7 +120,7 @@ public class JobTests : Session
 		string paused = Run("wait 1.5", "click PauseButton", "wait 1", "show");
 		Prop prop = AProp();
 		Vector3 before = prop.transform.position, at = OnScreen(prop);
-		paused += Run("swipe " + (int)(at.x - 150) + " " + (int)at.y + " " + (int)(at.x + 150) + " " + (int)at.y, "show");
+		paused += Run(Swipe(at, at.y), "show");
 		Assert.Equal(before, prop.transform.position);
 		Assert.DoesNotContain("sound hit", paused);
 		Assert.Equal(2, paused.Split("label Timer: 0:28").Length - 1);
