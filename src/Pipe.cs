@@ -63,6 +63,9 @@ public class Pipe : MonoBehaviour {
 			                                                           Random.Range(-_shakePower, _shakePower), 0);
 		}
 
+		// Eases the bulge toward the scale that the blockage sets.
+		bulge.localScale = Vector3.Lerp(bulge.localScale, _targetScale, Time.deltaTime * 10);
+
 		// Eases the shader speed toward the blocked fraction, from 0 to 1.
 		float currentSpeed = Mathf.Lerp(pipePoo.renderer.material.GetFloat("_Speed_A"), Game.PercentBlocked, Time.deltaTime * 10);
 
