@@ -47,12 +47,12 @@ public class iTween : MonoBehaviour
 		{
 			if (!_started) _from = Is("islocal") ? transform.localPosition : transform.position;
 			_started = true;
-			Vector3 position = _from + ((Vector3)_args["position"] - _from) * eased;
+			Vector3 position = Vector3.Lerp(_from, (Vector3)_args["position"], eased);
 			if (Is("islocal")) transform.localPosition = position;
 			else transform.position = position;
 		}
 		else
-			Send("onupdate", Get("from", 0) + (Get("to", 1) - Get("from", 0)) * eased);
+			Send("onupdate", Mathf.Lerp(Get("from", 0), Get("to", 1), eased));
 		if (t < 1) return;
 		Send("oncomplete", null);
 		Destroy(this);
