@@ -36,15 +36,15 @@ public class Effects : MonoBehaviour {
 		// Creates each effect prefab once at y = -100 and destroys it right away, so its assets
 		// are loaded before the first real spawn.
 		Vector3 emptyPosition = new Vector3(0, -100, 0);
-		Destroy((GameObject)Instantiate(hitEffect, emptyPosition, Quaternion.identity));
-		Destroy((GameObject)Instantiate(pooHitEffect,emptyPosition, Quaternion.identity));
-		Destroy((GameObject)Instantiate(weeHitEffect, emptyPosition, Quaternion.identity));
-		Destroy((GameObject)Instantiate(splashEffect, emptyPosition, Quaternion.identity));
-		Destroy((GameObject)Instantiate(badCrossEffect, emptyPosition, Quaternion.identity));
+		Destroy(Instantiate(hitEffect, emptyPosition, Quaternion.identity));
+		Destroy(Instantiate(pooHitEffect,emptyPosition, Quaternion.identity));
+		Destroy(Instantiate(weeHitEffect, emptyPosition, Quaternion.identity));
+		Destroy(Instantiate(splashEffect, emptyPosition, Quaternion.identity));
+		Destroy(Instantiate(badCrossEffect, emptyPosition, Quaternion.identity));
 		
 		foreach (var poo in pooSplatters)
 		{
-			Destroy((GameObject)Instantiate(poo, emptyPosition, Quaternion.identity));
+			Destroy(Instantiate(poo, emptyPosition, Quaternion.identity));
 		}
 	}
 
