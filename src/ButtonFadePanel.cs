@@ -23,7 +23,7 @@ public class ButtonFadePanel : MonoBehaviour
 			return;
 
 		// Unscaled time, so the fade runs while paused; completion hides this button, not target.
-		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.0, "to", (float)1.0, "time", duration, "delay", delay, "onupdate", "FadeUpdate", "onupdatetarget", gameObject, 
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", 1f, "time", duration, "delay", delay, "onupdate", "FadeUpdate", "onupdatetarget", gameObject, 
 			"ignoretimescale", true, "oncomplete", "FadeComplete", "oncompletetarget", gameObject));
 
 		// Shows the panel at its starting alpha at once, before any delay.
