@@ -108,7 +108,7 @@ public class Game : MonoBehaviour {
 		get
 		{
 			// Five blockages give 1.0, the same count at which Update ends the game.
-			return (float)_instance._blockage / 5f;
+			return _instance._blockage / 5f;
 		}
 	}
 

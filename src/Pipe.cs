@@ -35,17 +35,16 @@ public class Pipe : MonoBehaviour {
 	{
 		// Full bulge is reached at 4 blockages. With maxBulge 1.75, 2 blockages give a z scale of
 		// 1.375.
-		float blockagePercentForScale = ((float)blockage) / 4f;
+		float blockagePercentForScale = blockage / 4f;
 		_targetScale = new Vector3(1f, 1f, 1f + (blockagePercentForScale * (maxBulge - 1f)));
 		
 		dripEffect.SetActive(blockage > 0);
 		
 		for(int i = 0; i < pressureEffects.Length; i++)
 		{
-			GameObject pressureEffect = pressureEffects[i];
 			// Pressure effect i turns on once blockage exceeds i + 1, so the first appears at 2
 			// blockages.
-			pressureEffect.SetActive(blockage > i + 1);
+			pressureEffects[i].SetActive(blockage > i + 1);
 		}
 
 		// Shaking starts at 3 blockages: 3 gives 0.002 and 4 gives 0.004.
