@@ -20,11 +20,11 @@ public class SwipeDetection : MonoBehaviour {
 		}
 		
 		if (Input.GetMouseButton (0) && Camera.main != null) {
-			var descreen = Camera.main.ScreenToWorldPoint (
+			var worldPoint = Camera.main.ScreenToWorldPoint (
 				new Vector3(Input.mousePosition.x, Input.mousePosition.y, -Camera.main.transform.position.z));
-			descreen.z = 0f;
+			worldPoint.z = 0f;
 			if (_swiping) {
-				_direction = descreen - _lastPosition;
+				_direction = worldPoint - _lastPosition;
 				
 				var d = _direction.magnitude;
 				
@@ -42,7 +42,7 @@ public class SwipeDetection : MonoBehaviour {
 					}
 				}
 			}
-			_lastPosition = descreen;
+			_lastPosition = worldPoint;
 		}
 		// Set after the cast so the first held frame only records a start point.
 		_swiping = Input.GetMouseButton (0);
